@@ -179,6 +179,8 @@ namespace WFVIEW_FOOTPEDAL
                 if (_tcp == null || _stream == null) return false;
                 try
                 {
+                    // drop unread replies ("RPRT 0"), else Available hides a closed link
+                    if (_tcp.Client.Available > 0) _tcp.Client.Receive(new byte[_tcp.Client.Available]);
                     if (_tcp.Client.Poll(0, SelectMode.SelectRead) && _tcp.Client.Available == 0)
                         return false;
                     return _tcp.Connected;

@@ -1,0 +1,11 @@
+namespace WFVIEW_FOOTPEDAL
+{
+    public enum EndpointState
+    {
+        Disabled,
+        Disconnected,
+        Connecting,
+        Connected,
+        Retrying
+    }
+}
