@@ -101,14 +101,19 @@ namespace WFVIEW_FOOTPEDAL.Tests
 
         public int Ptt()
         {
-            try
+            for (int attempt = 0; attempt < 10; attempt++)
             {
-                using var tcp = new TcpClient("127.0.0.1", Port);
-                var stream = tcp.GetStream();
-                stream.Write(Encoding.ASCII.GetBytes("t\n"), 0, 2);
-                return int.Parse(new StreamReader(stream).ReadLine()!);
+                try
+                {
+                    using var tcp = new TcpClient("127.0.0.1", Port);
+                    var stream = tcp.GetStream();
+                    stream.Write(Encoding.ASCII.GetBytes("t\n"), 0, 2);
+                    if (int.TryParse(new StreamReader(stream).ReadLine(), out var ptt)) return ptt;
+                }
+                catch (IOException) { } // rigctld drops a query now and then: ask again
+                catch (SocketException) { return -1; }
             }
-            catch (SocketException) { return -1; }
+            return -1;
         }
     }
 }
