@@ -51,6 +51,8 @@ namespace WFVIEW_FOOTPEDAL
         {
             try { _timer?.Dispose(); } catch { }
             _timer = null;
+            // let a running tick finish, and start none until the port is torn down
+            SpinWait.SpinUntil(() => Interlocked.CompareExchange(ref _inTick, 1, 0) == 0);
 
             TearDownPort();
 
@@ -67,6 +69,7 @@ namespace WFVIEW_FOOTPEDAL
 
             try
             {
+                if (_timer is null) return; // stopped: a tick queued before Stop
                 long now = Environment.TickCount64;
                 var port = GetPortSnapshot();
 

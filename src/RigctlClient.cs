@@ -53,7 +53,8 @@ namespace WFVIEW_FOOTPEDAL
             }
 
             _cts = new CancellationTokenSource();
-            _worker = Task.Run(() => WorkerLoop(_cts.Token));
+            var token = _cts.Token;
+            _worker = Task.Run(() => WorkerLoop(token));
         }
 
         public void Stop()
@@ -106,9 +107,10 @@ namespace WFVIEW_FOOTPEDAL
 
                     SetState(EndpointState.Connecting, "");
 
+                    TcpClient? tcp = null;
                     try
                     {
-                        var tcp = new TcpClient();
+                        tcp = new TcpClient();
                         await tcp.ConnectAsync(Config.Host, Config.Port, ct);
                         tcp.NoDelay = true;
 
@@ -126,6 +128,7 @@ namespace WFVIEW_FOOTPEDAL
                     {
                         LastError = ex.Message;
                         SetState(EndpointState.Retrying, LastError);
+                        tcp?.Close();
                         CloseSocket();
                         await Task.Delay(backoffMs, ct);
                         backoffMs = Math.Min(8000, backoffMs * 2);
