@@ -301,8 +301,7 @@ namespace WFVIEW_FOOTPEDAL
                 return;
             }
 
-            var errText = FriendlyConnError(_lastConnError[radioIdx]);
-            lbl.Text = errText;
+            lbl.Text = FriendlyConnError(_lastConnError[radioIdx]);
             lbl.ForeColor = Color.OrangeRed;
         }
     }
